@@ -28,9 +28,10 @@ public static class GameConfigration {
 	}
 	// Records the level after the current one as unlocked; what is unlocked already is never lowered.
 	public static void CheckLevelUnlock(){
-		if(PlayerPrefs.GetInt("UnlockedLevel")<CurrentLevel()+1)
+		int next=CurrentLevel()+1;
+		if(PlayerPrefs.GetInt("UnlockedLevel")<next)
 		{
-			PlayerPrefs.SetInt("UnlockedLevel",CurrentLevel()+1);
+			PlayerPrefs.SetInt("UnlockedLevel",next);
 		}
 	}
 }

@@ -33,7 +33,8 @@ namespace UnityEngine {
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = default;
 			var start = origin.numerics;
-			var inverse = N.Vector3.One / N.Vector3.Normalize(direction.numerics);
+			var unit = N.Vector3.Normalize(direction.numerics);
+			var inverse = N.Vector3.One / unit;
 			foreach (var collider in GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled)) {
 				var half = collider.size.numerics / 2;
 				var near = (collider.transform.position.numerics - half - start) * inverse;
@@ -43,7 +44,7 @@ namespace UnityEngine {
 				float t = System.Math.Max(enter.X, System.Math.Max(enter.Y, enter.Z));
 				if (t >= 0 && t <= System.Math.Min(exit.X, System.Math.Min(exit.Y, exit.Z)) && t <= maxDistance) {
 					maxDistance = t;
-					hitInfo = new RaycastHit { collider = collider, point = new Vector3(start + N.Vector3.Normalize(direction.numerics) * t) };
+					hitInfo = new RaycastHit { collider = collider, point = new Vector3(start + unit * t) };
 				}
 			}
 			return hitInfo.collider;
