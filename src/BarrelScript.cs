@@ -16,7 +16,8 @@ public class BarrelScript : MonoBehaviour {
 	}
 	void DestroyMe(){
 		if(GetComponent<TaskCompelete>()){
-			LevelManager.Instance.TaskCompelete();
+			if(GetComponent<TaskCompelete>().ObjectiveTask) LevelManager.Instance.TaskCompelete(true);
+			else LevelManager.Instance.TaskCompelete();
 		}
 		Destroy(this.gameObject);
 	}

@@ -14,7 +14,8 @@ public class ChildTempor : MonoBehaviour {
 		if(other.tag == "Player")
 		{
 			if(GetComponent<TaskCompelete>()){
-				LevelManager.Instance.TaskCompelete();
+				if(GetComponent<TaskCompelete>().ObjectiveTask) LevelManager.Instance.TaskCompelete(true);
+				else LevelManager.Instance.TaskCompelete();
 			}
 			Destroy(this.gameObject);
 		}

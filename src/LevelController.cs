@@ -48,7 +48,7 @@ bool once;
 	public void TaskCompeleted(){
 		taskCount++;
 		// Task is the number of completions needed to finish the current objective.
-		if(taskCount>= objectives[objectiveCount].Task)
+		if(objectiveCount<objectives.Length&&taskCount>= objectives[objectiveCount].Task)
 		{
 			if( objectives[objectiveCount].DoAction !=Actions.Null)
 			{
@@ -80,7 +80,7 @@ bool once;
 		public void TaskCompeleted(bool obj){
 		taskCount++;
 		// Called with true, the objective ends at once regardless of how many tasks remain.
-		if(obj)
+		if(obj&&objectiveCount<objectives.Length)
 		{
 				if( objectives[objectiveCount].DoAction !=Actions.Null)
 			{

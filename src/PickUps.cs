@@ -21,9 +21,13 @@ public class Pickups : MonoBehaviour
                 }
             }
 
-            // Only pickups carrying a TaskCompelete component report a task; its ObjectiveTask
-            // flag is not read here.
-            if (GetComponent<TaskCompelete>()) LevelManager.Instance.TaskCompelete();
+            // Only pickups carrying a TaskCompelete component report a task; objective ones
+            // finish the current objective outright.
+            if (GetComponent<TaskCompelete>())
+            {
+                if (GetComponent<TaskCompelete>().ObjectiveTask) LevelManager.Instance.TaskCompelete(true);
+                else LevelManager.Instance.TaskCompelete();
+            }
 
             Destroy(gameObject);
         }

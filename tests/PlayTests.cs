@@ -6,6 +6,7 @@ public class PlayTests {
 	[Fact]
 	public void PickupsRaisePowerAndOnlyThoseWithTaskCompeleteReportATask() {
 		var scene = Scene.Start();
+		scene.level.objectives[0].Task = 10;
 		StatusBar.Power = 0.3f;
 		Scene.Touch(scene.pickups[1], scene.enemy.GetComponent<Collider>());
 		Assert.Equal(0.3f, StatusBar.Power);
@@ -18,12 +19,15 @@ public class PlayTests {
 		Scene.Touch(new GameObject().AddComponent<Pickups>(), scene.playerCollider);
 		Assert.Equal(1, StatusBar.Power);
 		Assert.Equal(1, scene.level.taskCount);
+		scene.pickups[1].GetComponent<TaskCompelete>().ObjectiveTask = true;
+		Scene.Touch(scene.pickups[1], scene.playerCollider);
+		Assert.Equal(0, scene.level.taskCount);
 	}
 
 	[Fact]
 	public void ThePlayersTouchCollectsAndAZoneReportsOnce() {
 		var scene = Scene.Start();
-		scene.level.objectives[0].Task = 10;
+		scene.level.objectives[0].Task = scene.level.objectives[1].Task = 10;
 		var child = new GameObject().AddComponent<ChildTempor>();
 		child.gameObject.AddComponent<TaskCompelete>();
 		Scene.Touch(child, scene.enemy.GetComponent<Collider>());
@@ -42,6 +46,10 @@ public class PlayTests {
 		Scene.Touch(target, scene.playerCollider);
 		Assert.Equal(1, scene.joystick.alpha);
 		Assert.False(target.gameObject);
+		var objective = new GameObject().AddComponent<ChildTempor>();
+		objective.gameObject.AddComponent<TaskCompelete>().ObjectiveTask = true;
+		Scene.Touch(objective, scene.playerCollider);
+		Assert.True(scene.levelClear.activeSelf);
 	}
 
 	[Fact]
@@ -59,6 +67,14 @@ public class PlayTests {
 		Engine.Run(0.15f);
 		Assert.False(barrel.gameObject);
 		Assert.Equal(1, scene.level.taskCount);
+		scene.level.objectives[0].Task = 10;
+		var objective = new GameObject().AddComponent<BarrelScript>();
+		objective.gameObject.AddComponent<TaskCompelete>().ObjectiveTask = true;
+		objective.Particles = barrel.Particles;
+		objective.particlePosition = objective.transform;
+		objective.OnTriggerDestroy();
+		Engine.Run(0.25f);
+		Assert.Equal(0, scene.level.taskCount);
 	}
 
 	[Fact]
