@@ -33,8 +33,6 @@ public class EnmyAI : MonoBehaviour {
 	}
 
 	void LookAt(){
-		     // Calculate the angle between the position of the enemy and the player
-     float angle = Vector3.Angle(_player.position, transform.position);
     // Turns gradually toward the player at a rate scaled by frame time.
     transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(_player.position - transform.position),  5 * Time.deltaTime);
 

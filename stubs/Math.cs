@@ -22,10 +22,6 @@ namespace UnityEngine {
 		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
 
 		public static float Distance(Vector3 a, Vector3 b) => N.Vector3.Distance(a.numerics, b.numerics);
-		public static float Angle(Vector3 from, Vector3 to) {
-			float lengths = from.numerics.Length() * to.numerics.Length();
-			return lengths < 1e-15f ? 0 : (float)(System.Math.Acos(System.Math.Clamp(N.Vector3.Dot(from.numerics, to.numerics) / lengths, -1, 1)) * 180 / System.Math.PI);
-		}
 	}
 
 	public struct Quaternion {
