@@ -77,10 +77,10 @@ bool once;
 			}
 		}
 	}
-		public void TaskCompeleted(bool obj){
+		public void TaskCompeleted(bool objectiveTask){
 		taskCount++;
 		// Called with true, the objective ends at once regardless of how many tasks remain.
-		if(obj&&objectiveCount<objectives.Length)
+		if(objectiveTask&&objectiveCount<objectives.Length)
 		{
 				if( objectives[objectiveCount].DoAction !=Actions.Null)
 			{

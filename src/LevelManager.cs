@@ -35,8 +35,8 @@ public class LevelManager : MonoBehaviour {
 	public void TaskCompelete(){
 		MylevelController.TaskCompeleted();
 	}
-	public void TaskCompelete(bool obj){
-		MylevelController.TaskCompeleted(obj);
+	public void TaskCompelete(bool objectiveTask){
+		MylevelController.TaskCompeleted(objectiveTask);
 	}
 	void Awake(){
 			// Only the first LevelManager becomes the singleton; duplicates remove just this
