@@ -99,11 +99,8 @@ public class RayShoot : MonoBehaviour
     public RaycastHit GetHit()
     {
         RaycastHit _hit = new RaycastHit();
-        if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out _hit, 1000))
-        {
-            // On a miss the default RaycastHit is returned, whose collider is null.
-            return _hit;
-        }
+        // On a miss the default RaycastHit is returned, whose collider is null.
+        Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out _hit, 1000);
         return _hit;
     }
 
